@@ -127,14 +127,14 @@ namespace PageNavigation_SlideTransition
         }
 
         /// <summary>
-        /// Removes the outgoing page only when both pages are still present, so a container already
-        /// changed by another navigation is left as is.
+        /// Removes the outgoing page only for the latest slide while both pages are still present, so
+        /// a container already changed by another navigation is left as is.
         /// </summary>
         void Sb_Completed(object sender, EventArgs e)
         {
             Panel container = NavigationService.GetNavigationService().Target;
 
-            if (container.Children.Count == 2)
+            if (sender == this.CurrentStoryboard && container.Children.Count == 2)
             {
                 container.Children.Remove(this.currentPage);
             }

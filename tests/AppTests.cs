@@ -98,6 +98,14 @@ namespace Tests
             host.Settle();
             Assert.Equal(2, frame.Children.Count);
             Assert.Equal(TimeSpan.FromSeconds(2), slide.CurrentStoryboard.Duration);
+
+            // A slide begun over one not stopped keeps its outgoing page when the first completes.
+            slide.Begin(new Page2());
+            int during = 0;
+            slide.CurrentStoryboard.Completed += (sender, e) => during = frame.Children.Count;
+            slide.Begin(new Page3());
+            host.Settle();
+            Assert.Equal(2, during);
         }
 
         private class FaultyTransition : ITransition
