@@ -157,21 +157,19 @@ namespace PageNavigation_SlideTransition
             TranslateTransform topTransform = null;
             TranslateTransform bottomTransform = null;
 
-            // Index one holds the outgoing page and index zero the incoming one, so these names
-            // are reversed relative to what they hold.
-            FrameworkElement desiredPage = (FrameworkElement)container.Children[1];
-            FrameworkElement currentPage = (FrameworkElement)container.Children[0];
+            FrameworkElement outgoingPage = (FrameworkElement)container.Children[1];
+            FrameworkElement incomingPage = (FrameworkElement)container.Children[0];
 
             if (topTransform == null)
             {
                 topTransform = new TranslateTransform();
-                desiredPage.RenderTransform = topTransform;
+                outgoingPage.RenderTransform = topTransform;
             }
 
             if (bottomTransform == null)
             {
                 bottomTransform = new TranslateTransform();
-                currentPage.RenderTransform = bottomTransform;
+                incomingPage.RenderTransform = bottomTransform;
             }
 
             Storyboard slideAnimation = new Storyboard();
