@@ -119,7 +119,7 @@ namespace PageNavigation_SlideTransition
                     Rect = new Rect(0, 0, currentPage.ActualWidth, currentPage.ActualHeight),
                 };
 
-                slideAnimation.Completed += new EventHandler(Sb_Completed);
+                slideAnimation.Completed += Sb_Completed;
                 slideAnimation.Begin();
             }
 
